@@ -142,7 +142,7 @@ namespace QUALETRO
                     {
                         Modbus_RTU_Spec spec = item.spec as Modbus_RTU_Spec;
                         if (spec == null) return;
-                        if (spec.Serial1_Mode == Serial1_Mode_Type.主站)
+                        if (spec.Serial1_Mode == Serial1_Mode_Type.Modbus_RTU_MasterMode主站模式)
                         {
                             ContextMenuStrip m_mouse = new ContextMenuStrip();
                             if (GlobalClass.Language == "zh")
@@ -620,7 +620,7 @@ namespace QUALETRO
         {
             if (dataGridView_Config.CurrentCell is DataGridViewComboBoxCell)
             {
-                if (dataGridView_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString() == Serial1_Mode_Type.从站.ToString()
+                if (dataGridView_Config.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString() == Serial1_Mode_Type.Modbus_RTU_SlaveMode从站模式.ToString()
                     && treeView_Nodes.Nodes[1].Nodes.Count > 0)
                 {
                     if (GlobalClass.Language == "zh")

@@ -34,7 +34,7 @@ namespace QUALETRO
             _nodesManager = nodesManager;
 
 
-            if (_nodesManager.DL_T645.dt_T645_Spec.data_type == Data_type.BCD)
+            if (_nodesManager.DL_T645.dt_T645_Spec.data_type == Data_type.单精度浮点型)
             {
                 AddressInterval = 2;
             }
@@ -54,7 +54,7 @@ namespace QUALETRO
             values_Return = new List<ValuesCheck>();
             this.tableInfo = tableInfo;
 
-            if (tableInfo._versionType == Version_Type.OldVer)
+            if (tableInfo._versionType == Version_Type.版本1997)
             {
                 if (GlobalClass.Language == "zh")
                     this.Text = tablename + " 1997协议数据采集项";
