@@ -666,8 +666,8 @@ namespace QUALETRO
             if (treeView_Nodes.SelectedNode.Level == 2)
                 fa.ReFlashAreas();
             FileSaved = false;
-            DataGridViewShowConfig(nodesManager.ShowNodes(GetTreeNodeIndex()));
-            dataGridView_Config.Rows[e.RowIndex].Cells[0].Selected = true;
+            BeginInvoke(new Action(() => { DataGridViewShowConfig(nodesManager.ShowNodes(GetTreeNodeIndex()));
+            dataGridView_Config.Rows[e.RowIndex].Cells[0].Selected = true; }));
 
 
         }
@@ -732,6 +732,7 @@ namespace QUALETRO
             if (e.Button == MouseButtons.Right) return;
             if (e.Node.Level == 1 && e.Node.Parent.Index == 2 )
             {
+                treeView_Nodes.SelectedNode = e.Node;
                 DT_645TableInfo info = nodesManager.GetDT_645TableInfo(GetTreeNodeIndex());
                 Form_DL_T fr = new Form_DL_T(nodesManager.GetNickName(GetTreeNodeIndex()), info, nodesManager);
                 if (fr.ShowDialog() == DialogResult.OK)

@@ -354,6 +354,7 @@ namespace QUALETRO
 
             if (e.ColumnIndex == 0)
             {
+                if ((bool)dataGridView1.Rows[e.RowIndex].Cells[0].Value != dataGridView1.Rows[e.RowIndex].Cells[7].ReadOnly) return; //勾选状态未变
                 SetRowCheck(e.RowIndex, (bool)dataGridView1.Rows[e.RowIndex].Cells[0].Value);
                 if (!(bool)dataGridView1.Rows[e.RowIndex].Cells[0].Value)
                 {
@@ -743,7 +744,7 @@ namespace QUALETRO
 
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-
+            if (e.ColumnIndex == 0) dataGridView1.EndEdit();
         }
 
     }

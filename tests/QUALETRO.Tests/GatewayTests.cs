@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using GatewayStub;
+using MG_S2BLL;
+using MG_S2MOD;
+using Xunit;
+
+namespace QUALETRO.Tests
+{
+    public class GatewayTests : IDisposable
+    {
+        private readonly Gateway gateway = new Gateway(0, null);
+        private readonly IPEndPoint endPoint;
+
+        public GatewayTests()
+        {
+            Image_Area.Initialization();
+            gateway.Start();
+            endPoint = new IPEndPoint(IPAddress.Loopback, gateway.Port);
+        }
+
+        public void Dispose()
+        {
+            gateway.Stop();
+        }
+
+        internal static NodeIndex Index(int level, int index, int parent)
+        {
+            return new NodeIndex { Nodelevel = level, Nodeindex = index, NodeParentindex = parent };
+        }
+
+        private static NodesManager Configuration()
+        {
+            NodesManager nodes = new NodesManager();
+            nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(0, 0, -1), Valueindex = 1, Value = "10.0.0.7" });
+            nodes.AddChildNode(Index(0, 1, -1));
+            nodes.AddChildNode(Index(1, 0, 1));
+            nodes.AddChildNode(Index(1, 0, 1));
+            nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(2, 1, 0), Valueindex = 1, Value = "功能码3" });
+            nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(2, 1, 0), Valueindex = 3, Value = "10" });
+            nodes.AddChildNode(Index(0, 2, -1));
+            nodes.SetDT_645TableInfo(Index(1, 0, 2), new List<ValuesCheck> { new ValuesCheck { num = 0, Value = 0 }, new ValuesCheck { num = 19, Value = 4 } });
+            return nodes;
+        }
+
+        // As Form_Config.Thread_DownLoad does it.
+        private bool Download(NodesManager nodes)
+        {
+            byte[] sendData = nodes.GetDatas();
+            byte[] buf = BitConverter.GetBytes(sendData.Length);
+            NetManager net = new NetManager();
+            net.MGWServerConnect(endPoint);
+            net.SendDatas(new[] { buf[0], buf[1] }.Concat(sendData).ToArray());
+            bool saved = net.RecvDatas();
+            net.MGWServerDisConnect();
+            return saved;
+        }
+
+        [Fact]
+        public void Download_GatewayAnswersSaved()
+        {
+            Assert.True(Download(Configuration()));
+        }
+
+        [Fact]
+        public void Upload_BringsBackTheConfigurationThatWasDownloaded()
+        {
+            NodesManager sent = Configuration();
+            Assert.True(Download(sent));
+
+            NetManager net = new NetManager();
+            net.MGWServerConnect(endPoint);
+            byte[] datas = net.GetDatas();
+            net.MGWServerDisConnect();
+            Image_Area.Initialization();
+            NodesManager back = new NodesManager();
+            back.SetDatas(datas);
+
+            Assert.Equal(sent.GetDatas(), back.GetDatas());
+            Assert.Equal("10.0.0.7", back.modbus.Modbus_nodes_spec.IP_ADDRESS);
+            Assert.Equal(2, back.modbus_RTU.modbus_RTU_slaves[0].modbus_RTU_CMDs.Count);
+            Assert.Equal("10", back.modbus_RTU.modbus_RTU_slaves[0].modbus_RTU_CMDs[1].modbus_RTU_CMD_Spec.Register_Num);
+            Assert.Equal(new[] { 0, 19 }, back.GetDT_645TableInfo(Index(1, 0, 2)).valuesList.Select(v => v.num));
+        }
+    }
+}
