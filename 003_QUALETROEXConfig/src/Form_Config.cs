@@ -315,11 +315,11 @@ namespace QUALETRO
         //显示节点信息
         public void DataGridViewShowConfig(ItemsInfo iteminfo)
         {
+            //清除表格
+            dataGridView_Config.Rows.Clear();
             EnumValue = new Dictionary<int, Dictionary<string, string>>();
             itemsinfo_temp = iteminfo;
             Type m_ProType = iteminfo.spec.GetType();
-            //清除表格
-            dataGridView_Config.Rows.Clear();
             //将信息显示到表格
             for (int i = 0; i < iteminfo.item.Count; i++)
             {
@@ -1275,6 +1275,7 @@ namespace QUALETRO
             TreeNode n1 = new TreeNode(AddNodename);
             treeView_Nodes.SelectedNode.Nodes.Add(n1);
             treeView_Nodes.SelectedNode.Expand();
+            fa.ReFlashAreas();
         }
 
         private void toolStripButton4_Click(object sender, EventArgs e)

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MG_S2BLL;
+using MG_S2MOD;
+using Xunit;
+using static QUALETRO.Tests.FormConfigTests;
+using static QUALETRO.Tests.GatewayTests;
+
+namespace QUALETRO.Tests
+{
+    public class FormsTests
+    {
+        public FormsTests()
+        {
+            Image_Area.Initialization();
+        }
+
+        [Theory]
+        [InlineData(Data_type.双精度浮点型, 4)]
+        [InlineData(Data_type.单精度浮点型, 2)]
+        public void DlT_TickedItemsGetSuggestedAddresses_ConflictsAreRefused_OkStoresThem(Data_type type, int interval)
+        {
+            NodesManager nodes = new NodesManager();
+            nodes.AddChildNode(Index(0, 2, -1));
+            nodes.DL_T645.dt_T645_Spec.data_type = type;
+            using (Form_DL_T form = new Form_DL_T("Meter", nodes.GetDT_645TableInfo(Index(1, 0, 2)), nodes))
+            {
+                DataGridView grid = Field<DataGridView>(form, "dataGridView1");
+                grid.Rows[0].Cells[0].Value = true;
+                grid.Rows[3].Cells[0].Value = true;
+                Assert.Equal(new object[] { "0x0000", "0x" + interval.ToString("X4") }, new[] { grid.Rows[0].Cells[7].Value, grid.Rows[3].Cells[7].Value });
+                Assert.False(form.GetSpecialArea(interval, interval));
+
+                typeof(Form_DL_T).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, System.EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(new[] { 0, 3 }, form.values_Return.Select(v => v.num));
+                Assert.Equal(new[] { 0, interval }, form.values_Return.Select(v => v.Value));
+            }
+        }
+
+        [Fact]
+        public void AddressMap_ListsTheOccupiedRanges_AndAClosedMapIsNotRefreshed()
+        {
+            Image_Area.GetInitArea(0);
+            Image_Area.GetSpecialArea(4, 0x10, 10);
+            Form_Areas map = Form_Areas.CreateForm();
+            map.ReFlashAreas();
+            ListView list = Field<ListView>(map, "listView_Areas");
+            Assert.Equal(new[] { "0x 0x0000 0x0000", "4x 0x0010 0x0019" },
+                list.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+
+            map.Close();
+            map.Dispose();
+            map.ReFlashAreas();
+            Assert.NotSame(map, Form_Areas.CreateForm());
+        }
+
+        [Fact]
+        public void SaveThenOpen_RebuildsTheTreeAndTheSameConfiguration()
+        {
+            using (Form_Config form = new Form_Config())
+            {
+                NodesManager nodes = Field<NodesManager>(form, "nodesManager");
+                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(0, 0, -1), Valueindex = 1, Value = "10.0.0.7" });
+                nodes.AddChildNode(Index(0, 1, -1));
+                nodes.AddChildNode(Index(1, 0, 1));
+                nodes.AddChildNode(Index(1, 0, 1));
+                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(2, 1, 0), Valueindex = 1, Value = "功能码3" });
+                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(2, 1, 0), Valueindex = 3, Value = "10" });
+                nodes.AddChildNode(Index(0, 2, -1));
+                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(1, 0, 2), Valueindex = 1, Value = "版本1997" });
+                Image_Area.GetSpecialArea(3, 0, 4);
+                Image_Area.GetSpecialArea(3, 8, 4);
+                nodes.SetDT_645TableInfo(Index(1, 0, 2), new List<ValuesCheck> { new ValuesCheck { num = 0, Value = 0 }, new ValuesCheck { num = 30, Value = 8 } });
+                nodes.SetNickName(Index(1, 0, 2), "Meter B");
+                byte[] expected = nodes.GetDatas();
+                string path = Path.GetTempFileName();
+                nodes.SaveFileToXml(path);
+
+                Image_Area.Initialization();
+                typeof(Form_Config).GetMethod("OpenNewFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
+                File.Delete(path);
+
+                TreeView tree = Field<TreeView>(form, "treeView_Nodes");
+                Assert.Equal(2, tree.Nodes[1].Nodes[0].Nodes.Count);
+                Assert.Equal("Meter B", tree.Nodes[2].Nodes[0].Text);
+                Assert.Equal(expected, nodes.GetDatas());
+                Assert.Equal(new[] { 0, 8 }, Image_Area.GetAreaList(3).Select(a => a.start));
+                Assert.Equal(new[] { 0 }, Image_Area.GetAreaList(4).Select(a => a.start));
+            }
+        }
+    }
+}
