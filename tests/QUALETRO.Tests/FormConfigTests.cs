@@ -1,4 +1,7 @@
+using System.Globalization;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using QUALETRO;
 using Xunit;
@@ -27,6 +30,29 @@ namespace QUALETRO.Tests
                 Assert.Equal(7, grid.Rows.Count);
                 Assert.Equal("192.168.1.254", grid.Rows[1].Cells[1].Value);
                 Assert.Equal("1024", grid.Rows[5].Cells[1].Value);
+            }
+        }
+
+        [Theory]
+        [InlineData("en", "File", "Item")]
+        [InlineData("zh", "文件", "项目")]
+        public void Language_InConfigXml_ChoosesTheMenusAndTheGridHeadings(string language, string fileMenu, string heading)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            File.WriteAllText("Config.xml", "<root><language>" + language + "</language></root>");
+            try
+            {
+                using (Form_Config form = new Form_Config())
+                {
+                    Assert.Equal(fileMenu, Field<ToolStripMenuItem>(form, "文件ToolStripMenuItem").Text);
+                    Assert.Equal(heading, Field<DataGridView>(form, "dataGridView_Config").Columns[0].HeaderText);
+                }
+            }
+            finally
+            {
+                File.Delete("Config.xml");
+                Thread.CurrentThread.CurrentUICulture = culture;
+                GlobalClass.Language = "en";
             }
         }
     }
