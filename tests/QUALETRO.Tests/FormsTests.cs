@@ -63,14 +63,7 @@ namespace QUALETRO.Tests
         {
             using (Form_Config form = new Form_Config())
             {
-                NodesManager nodes = Field<NodesManager>(form, "nodesManager");
-                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(0, 0, -1), Valueindex = 1, Value = "10.0.0.7" });
-                nodes.AddChildNode(Index(0, 1, -1));
-                nodes.AddChildNode(Index(1, 0, 1));
-                nodes.AddChildNode(Index(1, 0, 1));
-                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(2, 1, 0), Valueindex = 1, Value = "功能码3" });
-                nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(2, 1, 0), Valueindex = 3, Value = "10" });
-                nodes.AddChildNode(Index(0, 2, -1));
+                NodesManager nodes = Configuration(Field<NodesManager>(form, "nodesManager"));
                 nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(1, 0, 2), Valueindex = 1, Value = "版本1997" });
                 Image_Area.GetSpecialArea(3, 0, 4);
                 Image_Area.GetSpecialArea(3, 8, 4);

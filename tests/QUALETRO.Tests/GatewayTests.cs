@@ -31,9 +31,8 @@ namespace QUALETRO.Tests
             return new NodeIndex { Nodelevel = level, Nodeindex = index, NodeParentindex = parent };
         }
 
-        private static NodesManager Configuration()
+        internal static NodesManager Configuration(NodesManager nodes)
         {
-            NodesManager nodes = new NodesManager();
             nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(0, 0, -1), Valueindex = 1, Value = "10.0.0.7" });
             nodes.AddChildNode(Index(0, 1, -1));
             nodes.AddChildNode(Index(1, 0, 1));
@@ -61,13 +60,13 @@ namespace QUALETRO.Tests
         [Fact]
         public void Download_GatewayAnswersSaved()
         {
-            Assert.True(Download(Configuration()));
+            Assert.True(Download(Configuration(new NodesManager())));
         }
 
         [Fact]
         public void Upload_BringsBackTheConfigurationThatWasDownloaded()
         {
-            NodesManager sent = Configuration();
+            NodesManager sent = Configuration(new NodesManager());
             Assert.True(Download(sent));
 
             NetManager net = new NetManager();
