@@ -501,24 +501,27 @@ namespace QUALETRO
             dlgOpenFile.Filter = "XML文件|*.xml";
             if (dlgOpenFile.ShowDialog() == DialogResult.OK)
             {
-                OpenNewFile(dlgOpenFile.FileName);
+                if (!OpenNewFile(dlgOpenFile.FileName)) return;
                 filePath = dlgOpenFile.FileName;
+                FileSaved = true;
             }
-            FileSaved = true;
         }
-        private void OpenNewFile(string filePath)
+        private bool OpenNewFile(string filePath)
         {
+            XmlDocument current = nodesManager.ToXmlDocument();//打开失败时恢复当前配置
             treeView_Nodes.Nodes.Clear();
             try
             {
-                XmlDocumentToTree(nodesManager.OpenFileInXml(filePath));
+                if (XmlDocumentToTree(nodesManager.OpenFileInXml(filePath))) return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
+            XmlDocumentToTree(current);
+            return false;
         }
-        private void XmlDocumentToTree(XmlDocument Xml)
+        private bool XmlDocumentToTree(XmlDocument Xml)
         {
             nodesManager.Init();
             Image_Area.Initialization();
@@ -532,11 +535,12 @@ namespace QUALETRO
 
                     treeView_Nodes.Nodes.Add(n);
                 }
-
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
 
         }
@@ -583,7 +587,7 @@ namespace QUALETRO
                             {
                                 _temp.num = Convert.ToInt32(child_node.Attributes["Num"].Value);
                                 _temp.Value = Convert.ToInt32(child_node.Attributes["Value"].Value, 16);
-                                Image_Area.GetSpecialArea(3, _temp.Value, 4);
+                                Image_Area.GetSpecialArea(3, _temp.Value, nodesManager.DL_T645.dt_T645_Spec.data_type == Data_type.单精度浮点型 ? 2 : 4);
                                 valuesCheck.Add(_temp);
                             }
                             nodesManager.SetDT_645TableInfo(m_val.Nodeindex, valuesCheck);
@@ -1110,8 +1114,8 @@ namespace QUALETRO
                         return;
                 }
             }
-            OpenNewFile(((Array)e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString());
-            filePath = ((Array)e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
+            if (OpenNewFile(((Array)e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString()))
+                filePath = ((Array)e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
         }
 
         private void 另存为ToolStripMenuItem_Click(object sender, EventArgs e)

@@ -18,6 +18,25 @@ namespace QUALETRO.Tests
             Image_Area.Initialization();
         }
 
+        // Answers the modal dialogs (message boxes, file dialogs) that a call opens, in order.
+        private static Timer Answer(params DialogResult[] answers)
+        {
+            Queue<DialogResult> queue = new Queue<DialogResult>(answers);
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog != null && queue.Count > 0) dialog.DialogResult = queue.Dequeue();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static object Call(object form, string method, params object[] args)
+        {
+            return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
         [Theory]
         [InlineData(Data_type.双精度浮点型, 4)]
         [InlineData(Data_type.单精度浮点型, 2)]
@@ -32,12 +51,18 @@ namespace QUALETRO.Tests
                 grid.Rows[0].Cells[0].Value = true;
                 grid.Rows[3].Cells[0].Value = true;
                 Assert.Equal(new object[] { "0x0000", "0x" + interval.ToString("X4") }, new[] { grid.Rows[0].Cells[7].Value, grid.Rows[3].Cells[7].Value });
+                DataGridViewCellValidatingEventArgs conflict = (DataGridViewCellValidatingEventArgs)System.Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                    BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new object[] { 7, 3, "0x" + (interval / 2).ToString("X4") }, null);
+                using (Answer(DialogResult.OK))
+                    Call(form, "dataGridView1_CellValidating", grid, conflict);
+                Assert.True(conflict.Cancel);
                 Assert.False(form.GetSpecialArea(interval, interval));
 
-                typeof(Form_DL_T).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, System.EventArgs.Empty });
+                Call(form, "button1_Click", null, System.EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(new[] { 0, 3 }, form.values_Return.Select(v => v.num));
                 Assert.Equal(new[] { 0, interval }, form.values_Return.Select(v => v.Value));
+                Assert.Equal(new[] { interval - 1, 2 * interval - 1 }, Image_Area.GetAreaList(3).Select(a => a.end));
             }
         }
 
@@ -65,8 +90,9 @@ namespace QUALETRO.Tests
             {
                 NodesManager nodes = Configuration(Field<NodesManager>(form, "nodesManager"));
                 nodes.ModifyNodes(new ValueInfo { Nodeindex = Index(1, 0, 2), Valueindex = 1, Value = "版本1997" });
-                Image_Area.GetSpecialArea(3, 0, 4);
-                Image_Area.GetSpecialArea(3, 8, 4);
+                nodes.DL_T645.dt_T645_Spec.data_type = Data_type.单精度浮点型;
+                Image_Area.GetSpecialArea(3, 0, 2);
+                Image_Area.GetSpecialArea(3, 8, 2);
                 nodes.SetDT_645TableInfo(Index(1, 0, 2), new List<ValuesCheck> { new ValuesCheck { num = 0, Value = 0 }, new ValuesCheck { num = 30, Value = 8 } });
                 nodes.SetNickName(Index(1, 0, 2), "Meter B");
                 byte[] expected = nodes.GetDatas();
@@ -74,15 +100,39 @@ namespace QUALETRO.Tests
                 nodes.SaveFileToXml(path);
 
                 Image_Area.Initialization();
-                typeof(Form_Config).GetMethod("OpenNewFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
-                File.Delete(path);
+                Assert.True((bool)Call(form, "OpenNewFile", path));
 
                 TreeView tree = Field<TreeView>(form, "treeView_Nodes");
                 Assert.Equal(2, tree.Nodes[1].Nodes[0].Nodes.Count);
                 Assert.Equal("Meter B", tree.Nodes[2].Nodes[0].Text);
                 Assert.Equal(expected, nodes.GetDatas());
-                Assert.Equal(new[] { 0, 8 }, Image_Area.GetAreaList(3).Select(a => a.start));
+                Assert.Equal(new[] { 1, 9 }, Image_Area.GetAreaList(3).Select(a => a.end));
                 Assert.Equal(new[] { 0 }, Image_Area.GetAreaList(4).Select(a => a.start));
+
+                // a file that is no XML or no configuration is refused and the one in use stays
+                foreach (string bad in new[] { "not xml", "<a><b/></a>" })
+                {
+                    File.WriteAllText(path, bad);
+                    using (Answer(DialogResult.OK))
+                        Assert.False((bool)Call(form, "OpenNewFile", path));
+                    Assert.Equal(2, tree.Nodes[1].Nodes[0].Nodes.Count);
+                    Assert.Equal(expected, nodes.GetDatas());
+                    Assert.Equal(new[] { 1, 9 }, Image_Area.GetAreaList(3).Select(a => a.end));
+                }
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void Open_CancelledAfterNotSaving_LeavesTheEditsUnsaved()
+        {
+            using (Form_Config form = new Form_Config())
+            {
+                PropertyInfo saved = typeof(Form_Config).GetProperty("FileSaved", BindingFlags.NonPublic | BindingFlags.Instance);
+                saved.SetValue(form, false);
+                using (Answer(DialogResult.No, DialogResult.Cancel))
+                    Call(form, "打开文件ToolStripMenuItem_Click", null, System.EventArgs.Empty);
+                Assert.False((bool)saved.GetValue(form));
             }
         }
     }

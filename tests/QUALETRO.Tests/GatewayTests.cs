@@ -82,6 +82,17 @@ namespace QUALETRO.Tests
             Assert.Equal(2, back.modbus_RTU.modbus_RTU_slaves[0].modbus_RTU_CMDs.Count);
             Assert.Equal("10", back.modbus_RTU.modbus_RTU_slaves[0].modbus_RTU_CMDs[1].modbus_RTU_CMD_Spec.Register_Num);
             Assert.Equal(new[] { 0, 19 }, back.GetDT_645TableInfo(Index(1, 0, 2)).valuesList.Select(v => v.num));
+
+            // rebuilt on the form as Up_Load_Click does it: the model it drops releases no addresses when collected
+            using (Form_Config form = new Form_Config())
+            {
+                Image_Area.Initialization();
+                FormConfigTests.Field<NodesManager>(form, "nodesManager").SetDatas(datas);
+                form.OutIn();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(new[] { 0, 4 }, Image_Area.GetAreaList(3).Select(a => a.start));
         }
     }
 }

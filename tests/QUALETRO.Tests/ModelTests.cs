@@ -116,9 +116,24 @@ namespace QUALETRO.Tests
         }
 
         [Fact]
+        public void SlaveNumber_InUseIsRefused_AChangedNumberIsFreeAgain()
+        {
+            nodes.AddChildNode(Rtu);
+            nodes.AddChildNode(Rtu);
+            Exception used = Assert.ThrowsAny<Exception>(() => Set(Index(1, 1, 1), 0, "1"));
+            Assert.Contains("从站号已被占用", used.Message);
+            Assert.Equal("2", nodes.modbus_RTU.modbus_RTU_slaves[1].modbus_RTU_slave_spec.Slave_ID);
+
+            Set(Slave, 0, "5");
+            nodes.AddChildNode(Rtu);
+            Assert.Equal("1", nodes.modbus_RTU.modbus_RTU_slaves[2].modbus_RTU_slave_spec.Slave_ID);
+        }
+
+        [Fact]
         public void Table1997_NumbersItemsInTheMetersOwnRanges()
         {
             DT_T645_Table table = new DT_T645_Table((byte)Version_Type.版本1997);
+            Assert.Equal("A1 20", table.GetInfo().versionTable[25, 1]);
             int[] rows = { 0, 3, 4, 21, 22, 25, 26, 41 };
             table.SetInfo(rows.Select(n => new ValuesCheck { num = n, Value = n * 4 }).ToList());
             byte[] bytes = table.GetValueBytes();

@@ -193,7 +193,7 @@ namespace MG_S2MOD
         private bool disposed;
         protected virtual void Dispose(bool disposing)
         {
-            if (this.disposed)
+            if (this.disposed || !disposing)//终结器不归还地址，地址可能已被新配置占用
             {
                 return;
             }
@@ -320,7 +320,7 @@ namespace MG_S2MOD
 {"Total maximum demand of positive active power（正向有功总最大需量）","A0 10","XX.XXXX","3", "kW"},
 {"Total maximum demand of Reverse active power（反向有功总最大需量）","A0 20" , "XX.XXXX","3", "kW"},
 {"Total maximum demand of positive reactive power（正向无功总最大需量)","A1 10","XX.XXXX","3", "kvar"},
-{"Total maximum demand of Reverse reactive power（反向无功总最大需量）","A1 10" , "XX.XXXX","3", "kvar"},
+{"Total maximum demand of Reverse reactive power（反向无功总最大需量）","A1 20" , "XX.XXXX","3", "kvar"},
 {"Positive active energy of rate 1（费率1正向有功电能）","90 11","XXXXXX.XX","4", "kWh"},
 {"Positive active energy of rate 2（费率2正向有功电能）","90 12"  ,"XXXXXX.XX","4", "kWh"},
 {"Positive active energy of rate 3（费率3正向有功电能）","90 13","XXXXXX.XX","4", "kWh"},

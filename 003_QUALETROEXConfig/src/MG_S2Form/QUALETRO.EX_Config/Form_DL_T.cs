@@ -174,7 +174,7 @@ namespace QUALETRO
                     }
                     valueCheck.Value = Convert.ToInt32(row.Cells[7].Value.ToString(), 16);
                     values_Return.Add(valueCheck);
-                    Image_Area.GetSpecialArea(3, valueCheck.Value, 4);
+                    Image_Area.GetSpecialArea(3, valueCheck.Value, AddressInterval);
                 }
             }
             foreach(ValuesCheck selVal in tableInfo.valuesList)
@@ -488,6 +488,10 @@ namespace QUALETRO
                         MessageBox.Show("地址冲突！请重新设置");
                     else
                         MessageBox.Show("The address conflict! Please reset");
+                    //取消输入，旧地址重新占用
+                    object oldValue = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                    if (oldValue != null && oldValue.ToString() != "") GetSpecialArea(Convert.ToUInt16(oldValue.ToString(), 16), AddressInterval);
+                    e.Cancel = true;
                 }
                
             }

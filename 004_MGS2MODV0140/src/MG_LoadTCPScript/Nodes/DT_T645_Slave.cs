@@ -83,7 +83,7 @@ namespace MG_S2MOD
                 return; 
             }
 
-            dt_DT645_Table.Dispose();             
+            if (disposing) dt_DT645_Table.Dispose();             
 
             disposed = true;
         }

@@ -37,7 +37,16 @@ namespace MG_S2MOD
                     {
                         throw new OverflowException("The slave address range is 1-247(从站号范围为0-247)");
                     }
-                    modbus_RTU_Slave.list_ID.Contains(temp);
+                    if (temp != this._slave_ID && !modbus_RTU_Slave.list_ID.Contains(temp))
+                    {
+                        throw new ArgumentException("The slave address is already in use(从站号已被占用)");
+                    }
+                    //旧从站号归还到可用列表
+                    if (temp != this._slave_ID && this._slave_ID != 0)
+                    {
+                        modbus_RTU_Slave.list_ID.Add(this._slave_ID);
+                        modbus_RTU_Slave.list_ID.Sort();
+                    }
                     this._slave_ID = temp;
                     modbus_RTU_Slave.list_ID.Remove(temp);
                 }
