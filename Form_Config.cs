@@ -332,25 +332,25 @@ namespace QUALETRO
 
                 if (m_ProType.GetProperties()[i].PropertyType.BaseType.Name == "Enum")
                 {
-                    DataGridViewComboBoxCell CmdCell = new DataGridViewComboBoxCell();
-                    CmdCell.FlatStyle = FlatStyle.Popup;
+                    DataGridViewComboBoxCell CmbCell = new DataGridViewComboBoxCell();
+                    CmbCell.FlatStyle = FlatStyle.Popup;
 
 
                     Dictionary<string, string> dv_Temp = new Dictionary<string, string>();
                     foreach (FieldInfo fi in m_ProType.GetProperties()[i].PropertyType.GetFields(BindingFlags.Static | BindingFlags.Public))
                     {
 
-                        object[] description_Atribute = fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
+                        object[] description_Attribute = fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-                        if (description_Atribute.Length > 0)
+                        if (description_Attribute.Length > 0)
                         {
 
-                            CmdCell.Items.Add(((DescriptionAttribute)description_Atribute[0]).Description);
-                            dv_Temp.Add(((DescriptionAttribute)description_Atribute[0]).Description, fi.Name);
+                            CmbCell.Items.Add(((DescriptionAttribute)description_Attribute[0]).Description);
+                            dv_Temp.Add(((DescriptionAttribute)description_Attribute[0]).Description, fi.Name);
                         }
                         else
                         {
-                            CmdCell.Items.Add(fi.Name);
+                            CmbCell.Items.Add(fi.Name);
                             dv_Temp.Add(fi.Name, fi.Name);
                         }
                     }
@@ -359,18 +359,18 @@ namespace QUALETRO
 
                     if (invalue != null && invalue.Length > 0)
                     {
-                        object[] description_Atribute = invalue[0].GetCustomAttributes(typeof(DescriptionAttribute), false);
+                        object[] description_Attribute = invalue[0].GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-                        if (description_Atribute != null && description_Atribute.Length > 0)
+                        if (description_Attribute != null && description_Attribute.Length > 0)
                         {
-                            CmdCell.Value = ((DescriptionAttribute)description_Atribute[0]).Description;
+                            CmbCell.Value = ((DescriptionAttribute)description_Attribute[0]).Description;
                         }
                         else
                         {
-                            CmdCell.Value = m_ProType.GetProperties()[i].GetValue(iteminfo.spec, null).ToString();
+                            CmbCell.Value = m_ProType.GetProperties()[i].GetValue(iteminfo.spec, null).ToString();
                         }
                     }
-                    m_row.Cells.Add(CmdCell);
+                    m_row.Cells.Add(CmbCell);
                     dataGridView_Config.Rows.Add(m_row);
                     SetRowState(i, iteminfo.itemEnable[i]);
                 }
@@ -761,8 +761,8 @@ namespace QUALETRO
 
         private void 关于软件ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form_About fa = new Form_About();
-            fa.ShowDialog();
+            Form_About about = new Form_About();
+            about.ShowDialog();
         }
 
         //修改节点名称-----
@@ -829,22 +829,22 @@ namespace QUALETRO
         }
         private void 下载ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Thread test = new Thread(Thread_DownLoad)
+            Thread thread = new Thread(Thread_DownLoad)
             {
                 IsBackground = true
             };
-            test.Start();
+            thread.Start();
 
         }
         //上传数据
         private void Up_Load_Click(object sender, EventArgs e)
         {
             Image_Area.Initialization();
-            Thread test = new Thread(Thread_UpLoad)
+            Thread thread = new Thread(Thread_UpLoad)
             {
                 IsBackground = true
             };
-            test.Start();
+            thread.Start();
         }
         public void OutIn()
         {

@@ -158,9 +158,9 @@ namespace MG_S2BLL
                 {
                     return alldatas;
                 }
-                TimeSpan time1ms=new TimeSpan();
+                TimeSpan idleTime=new TimeSpan();
                 DateTime dt_old=DateTime.Now;
-                while (time1ms.TotalMilliseconds < 500)
+                while (idleTime.TotalMilliseconds < 500)
                 {
                     DateTime dt_new = DateTime.Now;
                     int available = localSocket.Available;
@@ -180,7 +180,7 @@ namespace MG_S2BLL
                             alldatas = alldatas.Concat(HexStringToByte.MyByteTakeSpecial(datas, 0, available)).ToArray();
                         }
                     }
-                    time1ms= dt_new - dt_old;
+                    idleTime= dt_new - dt_old;
 
                 }
                 ushort len;

@@ -44,18 +44,18 @@ namespace MG_S2BLL
         public void ModifyNodes(ValueInfo valueInfo)
         {
             Type type = (GetNodeByNodeIndex(valueInfo.Nodeindex).GetItemsInfo().spec.GetType());
-            object valuek;
+            object value;
             if (type.GetProperties()[valueInfo.Valueindex].PropertyType.BaseType.Name == "Enum")
             {
-                valuek = Enum.Parse(type.GetProperties()[valueInfo.Valueindex].PropertyType, valueInfo.Value);
+                value = Enum.Parse(type.GetProperties()[valueInfo.Valueindex].PropertyType, valueInfo.Value);
             }
             else
             {
-                valuek = valueInfo.Value;
+                value = valueInfo.Value;
             }
             try
             {
-                type.GetProperties()[valueInfo.Valueindex].SetValue(GetNodeByNodeIndex(valueInfo.Nodeindex).GetItemsInfo().spec, valuek, null);
+                type.GetProperties()[valueInfo.Valueindex].SetValue(GetNodeByNodeIndex(valueInfo.Nodeindex).GetItemsInfo().spec, value, null);
             }
             catch (Exception ex)
             {
@@ -279,13 +279,13 @@ namespace MG_S2BLL
             elemConfigChild.SetAttribute("NickName", NickName);
             foreach (PropertyInfo prop in Spec.GetType().GetProperties())
             {
-                string spce_name = prop.Name;
-                string spce_value = prop.GetValue(Spec, null).ToString();
+                string spec_name = prop.Name;
+                string spec_value = prop.GetValue(Spec, null).ToString();
 
-                XmlElement elemslave_spce = xdoc.CreateElement(spce_name);
-                elemslave_spce.SetAttribute("Value", spce_value);
+                XmlElement elem_spec = xdoc.CreateElement(spec_name);
+                elem_spec.SetAttribute("Value", spec_value);
 
-                elemConfigChild.AppendChild(elemslave_spce);
+                elemConfigChild.AppendChild(elem_spec);
             }
             return elemConfigChild;
         }
@@ -293,31 +293,31 @@ namespace MG_S2BLL
         {
             byte[] tSendDatas=new byte[0];
             tSendDatas = modbus.Modbus_nodes_spec.GetValueBytes();
-            tSendDatas = ByteContat(tSendDatas, modbus_RTU.modbus_RTU_spec.GetValueBytes());//11字节
+            tSendDatas = ByteConcat(tSendDatas, modbus_RTU.modbus_RTU_spec.GetValueBytes());//11字节
 
-            byte[] bslaves=new byte[1];
+            byte[] bcmds=new byte[1];
             foreach (Modbus_RTU_Slave slave in modbus_RTU.modbus_RTU_slaves)
             {
-                bslaves[0] += (byte)slave.modbus_RTU_CMDs.Count;
+                bcmds[0] += (byte)slave.modbus_RTU_CMDs.Count;
             }
-            tSendDatas = ByteContat(tSendDatas, bslaves);
+            tSendDatas = ByteConcat(tSendDatas, bcmds);
             foreach (Modbus_RTU_Slave slave in modbus_RTU.modbus_RTU_slaves)
             {
                 foreach (Modbus_RTU_CMD cmd in slave.modbus_RTU_CMDs)
                 {
-                    tSendDatas = ByteContat(tSendDatas, cmd.modbus_RTU_CMD_Spec.GetValueBytes());
+                    tSendDatas = ByteConcat(tSendDatas, cmd.modbus_RTU_CMD_Spec.GetValueBytes());
                 }
             }
-            tSendDatas = ByteContat(tSendDatas, dt_T645.dt_T645_Spec.GetValueBytes());
+            tSendDatas = ByteConcat(tSendDatas, dt_T645.dt_T645_Spec.GetValueBytes());
 
             byte[] bs = new byte[1];
             bs[0] = (byte)dt_T645.dt_T645_Slaves.Count;
-            tSendDatas = ByteContat(tSendDatas, bs);
+            tSendDatas = ByteConcat(tSendDatas, bs);
 
             foreach (DT_T645_Slave slave in dt_T645.dt_T645_Slaves)
             {
-                tSendDatas = ByteContat(tSendDatas, slave.dt_DT645_Slave_Spec.GetValueBytes());
-                tSendDatas = ByteContat(tSendDatas, slave.dt_DT645_Table.GetValueBytes());
+                tSendDatas = ByteConcat(tSendDatas, slave.dt_DT645_Slave_Spec.GetValueBytes());
+                tSendDatas = ByteConcat(tSendDatas, slave.dt_DT645_Table.GetValueBytes());
             }
 
             return tSendDatas;
@@ -360,9 +360,9 @@ namespace MG_S2BLL
            datacount = (datacount + 1 + datas[datacount] * 12);
            dt_T645.dt_T645_Spec.SetValueBytes(HexStringToByte.MyByteTakeSpecial(datas, datacount, 8));
            datacount += 8;
-           int spaceCount = datas[datacount];
+           int slaveCount = datas[datacount];
            datacount += 1;
-           for (int i = 0; i < spaceCount; i++)
+           for (int i = 0; i < slaveCount; i++)
            {
                DT_T645_Slave slave1 = new DT_T645_Slave(new DT_T645());
                slave1.dt_DT645_Slave_Spec.SetValueBytes(HexStringToByte.MyByteTakeSpecial(datas, datacount, 10));
@@ -372,7 +372,7 @@ namespace MG_S2BLL
            }
        }
 
-       public byte[] ByteContat(byte[] bValues , byte[] bValue)
+       public byte[] ByteConcat(byte[] bValues , byte[] bValue)
        {
            return bValues.Concat(bValue).ToArray();
        }

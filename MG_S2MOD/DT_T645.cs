@@ -191,7 +191,7 @@ namespace MG_S2MOD
         }
     
         //当前数组增加新的数组段
-        private byte[] ByteContat(byte[] bValues, byte[] bValue)
+        private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
             //将二者联合放入新的内存数组
             return bValues.Concat(bValue).ToArray();
@@ -203,17 +203,17 @@ namespace MG_S2MOD
             byte[] bValue = new byte[0];
             byte[] bData = new byte[1];
 
-            buffer = ByteContat(buffer, BitConverter.GetBytes(_serial_Baud_Rate)); //Serial_Baud_Rate 波特率
+            buffer = ByteConcat(buffer, BitConverter.GetBytes(_serial_Baud_Rate)); //Serial_Baud_Rate 波特率
 
-            buffer = ByteContat(buffer, BitConverter.GetBytes(_usart2_Send_Pitch)); //Usart2_Send_Pitch 间隔发包时间
-            bValue = ByteContat(bValue, BitConverter.GetBytes((int)_data_type)); //data_type 数据类型
+            buffer = ByteConcat(buffer, BitConverter.GetBytes(_usart2_Send_Pitch)); //Usart2_Send_Pitch 间隔发包时间
+            bValue = ByteConcat(bValue, BitConverter.GetBytes((int)_data_type)); //data_type 数据类型
             bData[0] = bValue[0];
-            buffer = ByteContat(buffer, bData);
+            buffer = ByteConcat(buffer, bData);
 
             bValue = new byte[0];
-            bValue = ByteContat(bValue, BitConverter.GetBytes((int)_data_format));
+            bValue = ByteConcat(bValue, BitConverter.GetBytes((int)_data_format));
             bData[0] = bValue[0];
-            buffer = ByteContat(buffer, bData); //data_format 传输顺序
+            buffer = ByteConcat(buffer, bData); //data_format 传输顺序
             return buffer;
         }
         #endregion

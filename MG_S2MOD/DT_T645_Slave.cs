@@ -177,7 +177,7 @@ namespace MG_S2MOD
         #endregion
         #region 底层数据获取
         //当前数组增加新的数组段
-        private byte[] ByteContat(byte[] bValues, byte[] bValue)
+        private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
             //将二者联合放入新的内存数组
             return bValues.Concat(bValue).ToArray();
@@ -201,10 +201,10 @@ namespace MG_S2MOD
             byte[] bAddress = HexStringToByte.HexToByte(str);   //将从站地址转换为字节数组
             Array.Reverse(bAddress); //翻转,DTL-645从站地址是高位在后面
 
-            buffer = ByteContat(buffer, bAddress); //从站地址
-            byte[] preamble_Num = new byte[1];
-            preamble_Num[0] = (byte)(dt_T645_Slave.dt_DT645_Table.GetInfo().valuesList.Count); //寄存器数量   
-            buffer = ByteContat(buffer, preamble_Num); //从站寄存器数量
+            buffer = ByteConcat(buffer, bAddress); //从站地址
+            byte[] register_Num = new byte[1];
+            register_Num[0] = (byte)(dt_T645_Slave.dt_DT645_Table.GetInfo().valuesList.Count); //寄存器数量   
+            buffer = ByteConcat(buffer, register_Num); //从站寄存器数量
 
             byte[] bCmd = new byte[1];
             byte temp_Version = _version;
@@ -212,9 +212,9 @@ namespace MG_S2MOD
                 
             bCmd[0] = (byte)(_version);
             _version = temp_Version;
-            buffer = ByteContat(buffer, bCmd); 
+            buffer = ByteConcat(buffer, bCmd); 
 
-            buffer = ByteContat(buffer, BitConverter.GetBytes(_respond_OutTime)); //Respond_OutTime
+            buffer = ByteConcat(buffer, BitConverter.GetBytes(_respond_OutTime)); //Respond_OutTime
 
             return buffer;
         }

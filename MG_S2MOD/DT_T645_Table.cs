@@ -109,16 +109,16 @@ namespace MG_S2MOD
                             num += 23;
                         }
                         index[0] = (byte)num;
-                        databytes = ByteContat(databytes, index);
-                        databytes = ByteContat(databytes, BitConverter.GetBytes(value));
+                        databytes = ByteConcat(databytes, index);
+                        databytes = ByteConcat(databytes, BitConverter.GetBytes(value));
                     }
                     break;
                 case Version_Type.版本2007:
                     foreach (var item in Values)
                     {
                         index[0] = (byte)item.num;
-                        databytes = ByteContat(databytes, index);
-                        databytes = ByteContat(databytes, BitConverter.GetBytes((ushort)item.Value));
+                        databytes = ByteConcat(databytes, index);
+                        databytes = ByteConcat(databytes, BitConverter.GetBytes((ushort)item.Value));
                     }
                     break;
             }
@@ -176,7 +176,7 @@ namespace MG_S2MOD
         /// <param name="bValues"></param>
         /// <param name="bValue"></param>
         /// <returns></returns>
-        private byte[] ByteContat(byte[] bValues, byte[] bValue)
+        private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
             return (from x in Enumerable.Concat(bValues, bValue) select x).ToArray();
         }

@@ -96,7 +96,7 @@ namespace MG_S2MOD
                 var listArea = GetArea(AreaNum);
                 if (listArea.Count != 0)
                 {
-                    int hasFound = 0, loca;
+                    int insertIndex = 0, loca;
                     for (int i = 8191; i >= 0; i--)
                     {
                         loca = IsAddressUsed(listArea, i, 1);
@@ -106,12 +106,12 @@ namespace MG_S2MOD
                             AreaNode target;
                             target.start = i;
                             target.end = i;
-                            listArea.Insert(hasFound, target);
+                            listArea.Insert(insertIndex, target);
                             return i;
                         }
                         else
                         {
-                            hasFound = loca;
+                            insertIndex = loca;
                         }
                     }
                 }

@@ -161,13 +161,13 @@ namespace MG_S2MOD
         {
             byte[] datas = new byte[0];
             string[] MAC = _MAC_ADDRESS.Split(':');
-            datas = ByteContat(datas, Array.ConvertAll<string, byte>(MAC, s => Convert.ToByte(s, 16)));
-            datas = ByteContat(datas, _IP_ADDRESS.GetAddressBytes());
-            datas = ByteContat(datas, _SUBNET_MASK.GetAddressBytes());
-            datas = ByteContat(datas, _GETWAY.GetAddressBytes());
-            datas = ByteContat(datas, BitConverter.GetBytes(_ModbusTCP_Port));
-            datas = ByteContat(datas, BitConverter.GetBytes(_ConfigTCP_PORT));
-            datas = ByteContat(datas, BitConverter.GetBytes(_ConfigTCP_WatchdogTime));
+            datas = ByteConcat(datas, Array.ConvertAll<string, byte>(MAC, s => Convert.ToByte(s, 16)));
+            datas = ByteConcat(datas, _IP_ADDRESS.GetAddressBytes());
+            datas = ByteConcat(datas, _SUBNET_MASK.GetAddressBytes());
+            datas = ByteConcat(datas, _GETWAY.GetAddressBytes());
+            datas = ByteConcat(datas, BitConverter.GetBytes(_ModbusTCP_Port));
+            datas = ByteConcat(datas, BitConverter.GetBytes(_ConfigTCP_PORT));
+            datas = ByteConcat(datas, BitConverter.GetBytes(_ConfigTCP_WatchdogTime));
             return datas;
         }
         /// <summary>
@@ -184,7 +184,7 @@ namespace MG_S2MOD
             _ConfigTCP_PORT = BitConverter.ToUInt16(datas, 20);
             _ConfigTCP_WatchdogTime = BitConverter.ToUInt16(datas, 22);
         }
-        private byte[] ByteContat(byte[] bValues, byte[] bValue)
+        private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
             return (from x in Enumerable.Concat(bValues, bValue) select x).ToArray<byte>();
         }

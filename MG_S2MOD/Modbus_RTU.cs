@@ -10,7 +10,7 @@ namespace MG_S2MOD
     {
 
         /// <summary>
-        /// 从站网络ID，蛇形的条目
+        /// 可用的从站号
         /// </summary>
         public List<byte> modbus_RTU_slave_NodeID;
 

@@ -344,7 +344,7 @@ namespace MG_S2MOD
             Image_Area.ReturnArea(_num, _image_Start_Add);
         }
 
-        private byte[] ByteContat(byte[] bValues, byte[] bValue)
+        private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
             return bValues.Concat(bValue).ToArray();
         }
@@ -352,14 +352,14 @@ namespace MG_S2MOD
         public byte[] GetValueBytes()
         {
             byte[] returnBytes = new byte[0];
-            returnBytes = ByteContat(returnBytes, this._slave_ID);
-            returnBytes = ByteContat(returnBytes, this._function_Code);
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._start_Address));
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._register_Num));
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._image_Start_Add));
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._respond_Swtich));
-            returnBytes = ByteContat(returnBytes, this._clean_Data);
-            returnBytes = ByteContat(returnBytes, this._data_Change_Send);
+            returnBytes = ByteConcat(returnBytes, this._slave_ID);
+            returnBytes = ByteConcat(returnBytes, this._function_Code);
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._start_Address));
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._register_Num));
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._image_Start_Add));
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._respond_Swtich));
+            returnBytes = ByteConcat(returnBytes, this._clean_Data);
+            returnBytes = ByteConcat(returnBytes, this._data_Change_Send);
             return returnBytes;
         }
 

@@ -219,7 +219,7 @@ namespace MG_S2MOD
             }
         }
 
-        private byte[] ByteContat(byte[] bValues, byte[] bValue)
+        private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
             return bValues.Concat(bValue).ToArray();
         }
@@ -227,12 +227,12 @@ namespace MG_S2MOD
         public byte[] GetValueBytes()
         {
             byte[] returnBytes = new byte[0];
-            returnBytes = ByteContat(returnBytes, this._Serial1_Mode);
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._Serial_Baud_Rate));
-            returnBytes = ByteContat(returnBytes, this._Parity_Mode);
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._Send_Pitch));
-            returnBytes = ByteContat(returnBytes, this._Slave_ID);
-            returnBytes = ByteContat(returnBytes, BitConverter.GetBytes(this._Respond_Delay));
+            returnBytes = ByteConcat(returnBytes, this._Serial1_Mode);
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._Serial_Baud_Rate));
+            returnBytes = ByteConcat(returnBytes, this._Parity_Mode);
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._Send_Pitch));
+            returnBytes = ByteConcat(returnBytes, this._Slave_ID);
+            returnBytes = ByteConcat(returnBytes, BitConverter.GetBytes(this._Respond_Delay));
             
             return returnBytes;
         }
