@@ -521,14 +521,13 @@ namespace QUALETRO
             XmlDocumentToTree(current);
             return false;
         }
-        private bool XmlDocumentToTree(XmlDocument Xml)
+        private bool XmlDocumentToTree(XmlDocument xdoc)
         {
             nodesManager.Init();
             Image_Area.Initialization();
             treeView_Nodes.Nodes.Clear();
             try
             {
-                XmlDocument xdoc = Xml;
                 XmlNodeList nodelist = nodesManager.GetXMLChildNodes(xdoc, "root", "modbus", 0, 0);
                 foreach (TreeNode n in CreateNodes(nodelist, xdoc, 0, 0))
                 {
@@ -575,7 +574,6 @@ namespace QUALETRO
                 int line = 0;
                 foreach (XmlElement thenode in childnode.ChildNodes)
                 {
-                    int flag = 0;
                     if (thenode.HasChildNodes)
                     {
                         XmlNodeList xmlnodelist = nodesManager.GetXMLChildNodes(xdoc, childnode.Name, thenode.Name, level + 1, index_this);
@@ -598,8 +596,6 @@ namespace QUALETRO
                         {
                             m_TreeNode.Nodes.Add(n);
                         }
-                        flag++;
-
                         break;
                     }
                     m_val.Valueindex = line;

@@ -46,7 +46,7 @@ namespace QUALETRO
             this.AcceptButton = button1;
 
             CheckedNum = 0;
-            list_Temp = Image_Area.GetAreaList(3).Select(s => s).ToList();
+            list_Temp = Image_Area.GetAreaList(3).ToList();
             formArea3 = Form_Area3.CreateForm(this);
 
             checkBox1.ThreeState = true;
@@ -654,13 +654,11 @@ namespace QUALETRO
         #region 归还区域
         public void ReturnArea(int Start_Addr)
         {
-            List<AreaNode> tmpNodeList = list_Temp;
-
-            for (int i = 0; i < tmpNodeList.Count; i++)
+            for (int i = 0; i < list_Temp.Count; i++)
             {
-                if (tmpNodeList[i].start == Start_Addr)
+                if (list_Temp[i].start == Start_Addr)
                 {
-                    tmpNodeList.RemoveAt(i);
+                    list_Temp.RemoveAt(i);
                     return;
                 }
 

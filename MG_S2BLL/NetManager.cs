@@ -17,7 +17,6 @@ namespace MG_S2BLL
         /// <returns></returns>
         public bool MGWServerConnect(IPEndPoint iep)
         {
-            bool state= true;
             try
             {
                 localSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -28,7 +27,7 @@ namespace MG_S2BLL
             {
                 throw ex;
             }
-            return state;
+            return true;
         }
         /// <summary>
         /// 中断连接

@@ -110,11 +110,9 @@ namespace MG_S2BLL
             if (type.GetInterface("iChildNode") != null)
             {
                 MethodInfo addChildNode = type.GetMethod("AddChildNode");
-                string nickname;
                 try
                 {
-                    nickname= addChildNode.Invoke(nodeParent, null).ToString();
-                    return nickname;
+                    return addChildNode.Invoke(nodeParent, null).ToString();
                 }
                 catch (Exception ex)
                 {
@@ -291,8 +289,7 @@ namespace MG_S2BLL
         }
        public byte[] GetDatas()
         {
-            byte[] tSendDatas=new byte[0];
-            tSendDatas = modbus.Modbus_nodes_spec.GetValueBytes();
+            byte[] tSendDatas = modbus.Modbus_nodes_spec.GetValueBytes();
             tSendDatas = ByteConcat(tSendDatas, modbus_RTU.modbus_RTU_spec.GetValueBytes());//11字节
 
             byte[] bcmds=new byte[1];
@@ -335,8 +332,7 @@ namespace MG_S2BLL
            {
                string SlaveID = datas[datacount + 1 + i * 12].ToString();
 
-               byte nodeid=0;
-               nodeid = datas[datacount + 1 + i * 12];
+               byte nodeid = datas[datacount + 1 + i * 12];
                modbus_RTU.modbus_RTU_slave_NodeID.Remove(nodeid);
 
                if (modbus_RTU.modbus_RTU_slaves == null | modbus_RTU.modbus_RTU_slaves.Count == 0)

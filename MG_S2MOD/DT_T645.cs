@@ -125,11 +125,11 @@ namespace MG_S2MOD
                 {
                     throw ex;
                 }
-                catch (FormatException ex)
+                catch (FormatException)
                 {
                     throw new FormatException("The interval of sending Message is not right(串口2数据包发送间隔值格式不正确)");
                 }
-                catch (OverflowException ex)
+                catch (OverflowException)
                 {
                     throw new OverflowException("Message sending interval range is 0 to 65535(串口2数据包发送间隔范围在（0-65535）之间)");
                 }
@@ -200,19 +200,15 @@ namespace MG_S2MOD
         public byte[] GetValueBytes()
         {
             byte[] buffer = new byte[0];
-            byte[] bValue = new byte[0];
             byte[] bData = new byte[1];
 
             buffer = ByteConcat(buffer, BitConverter.GetBytes(_serial_Baud_Rate)); //Serial_Baud_Rate 波特率
 
             buffer = ByteConcat(buffer, BitConverter.GetBytes(_usart2_Send_Pitch)); //Usart2_Send_Pitch 间隔发包时间
-            bValue = ByteConcat(bValue, BitConverter.GetBytes((int)_data_type)); //data_type 数据类型
-            bData[0] = bValue[0];
+            bData[0] = (byte)_data_type; //data_type 数据类型
             buffer = ByteConcat(buffer, bData);
 
-            bValue = new byte[0];
-            bValue = ByteConcat(bValue, BitConverter.GetBytes((int)_data_format));
-            bData[0] = bValue[0];
+            bData[0] = (byte)_data_format;
             buffer = ByteConcat(buffer, bData); //data_format 传输顺序
             return buffer;
         }

@@ -16,7 +16,7 @@ namespace MG_S2MOD
         {
             this._dT_T645 = dT_T645;
             this.dt_DT645_Slave_Spec = new DT_T645_Slave_Spec(this);
-            dt_DT645_Table = new DT_T645_Table(1); 
+            dt_DT645_Table = new DT_T645_Table((byte)Version_Type.版本2007); 
 
             dt_DT645_Slave_Spec.Slave_ID = "01";             
             dt_DT645_Slave_Spec.Version = Version_Type.版本2007;
@@ -164,11 +164,11 @@ namespace MG_S2MOD
                 {
                     throw ex;
                 }
-                catch (FormatException ex)
+                catch (FormatException)
                 {
                     throw new FormatException("The format of the response timeout is not correct（从站响应超时时间格式不正确）");
                 }
-                catch (OverflowException ex)
+                catch (OverflowException)
                 {
                     throw new OverflowException("Response timeout time range must between 0-65535（从站响应超时时间范围在（0——65535）之间）");
                 }
@@ -207,11 +207,7 @@ namespace MG_S2MOD
             buffer = ByteConcat(buffer, register_Num); //从站寄存器数量
 
             byte[] bCmd = new byte[1];
-            byte temp_Version = _version;
-            _version = (byte)(_version | (_preamble_Enable << 1)); 
-                
-            bCmd[0] = (byte)(_version);
-            _version = temp_Version;
+            bCmd[0] = (byte)(_version | (_preamble_Enable << 1));
             buffer = ByteConcat(buffer, bCmd); 
 
             buffer = ByteConcat(buffer, BitConverter.GetBytes(_respond_OutTime)); //Respond_OutTime
@@ -222,13 +218,12 @@ namespace MG_S2MOD
         #region 通过字节数组形式设置有效值
         public void SetValueBytes(byte[] datas)
         {
-            byte[] newData = new byte[0];
-            newData = HexStringToByte.MyByteTakeSpecial(datas, 0, 6);
+            byte[] newData = HexStringToByte.MyByteTakeSpecial(datas, 0, 6);
             Array.Reverse(newData); //翻转,DTL-645从站地址是高位在后面
 
             Slave_ID = HexStringToByte.ToHexString(newData);
-            Version = (Version_Type)(byte)(datas[7] & 1);
-            PreambleEnable = (Preamble_Config_Enable)(byte)((datas[7] >> 1) & 1);
+            Version = (Version_Type)(datas[7] & 1);
+            PreambleEnable = (Preamble_Config_Enable)((datas[7] >> 1) & 1);
             Respond_OutTime = BitConverter.ToUInt16(datas, 8).ToString();              
         }
         #endregion

@@ -51,13 +51,13 @@ namespace MG_S2MOD
         public DT_645TableInfo GetInfo()
         {
             DT_645TableInfo info = new DT_645TableInfo();
-            switch (this._version)
+            switch ((Version_Type)this._version)
             {
-                case 0:info._versionType = Version_Type.版本1997;
+                case Version_Type.版本1997:info._versionType = Version_Type.版本1997;
                     info.versionTable = _V1997;
                     info.valuesList = _1997Values ;
                     return info;
-                case 1:info._versionType = Version_Type.版本2007;
+                case Version_Type.版本2007:info._versionType = Version_Type.版本2007;
                     info.versionTable = _V2007;
                     info.valuesList = _2007Values ;
                     return info;
@@ -67,10 +67,10 @@ namespace MG_S2MOD
         }
         public void SetInfo(ValuesList valueList)
         {
-            switch (this._version)
+            switch ((Version_Type)this._version)
             {
-                case 0: _1997Values = valueList; break;
-                case 1: _2007Values = valueList; break;
+                case Version_Type.版本1997: _1997Values = valueList; break;
+                case Version_Type.版本2007: _2007Values = valueList; break;
                 default:
                     throw new IndexOutOfRangeException();
             }
@@ -178,7 +178,7 @@ namespace MG_S2MOD
         /// <returns></returns>
         private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
-            return (from x in Enumerable.Concat(bValues, bValue) select x).ToArray();
+            return bValues.Concat(bValue).ToArray();
         }
         public void Dispose()
         {

@@ -186,7 +186,7 @@ namespace MG_S2MOD
         }
         private byte[] ByteConcat(byte[] bValues, byte[] bValue)
         {
-            return (from x in Enumerable.Concat(bValues, bValue) select x).ToArray<byte>();
+            return bValues.Concat(bValue).ToArray();
         }
     }
 }

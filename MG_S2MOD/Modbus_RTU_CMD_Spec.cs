@@ -59,24 +59,24 @@ namespace MG_S2MOD
                 this._function_Code[0] = (byte)value;
 
                 Image_Area.ReturnArea(_num, _image_Start_Add);
-                switch (_function_Code[0])
+                switch (value)
                 {
-                    case 1:
-                    case 5:
-                    case 15:
+                    case Fuction_Code_Type.功能码1:
+                    case Fuction_Code_Type.功能码5:
+                    case Fuction_Code_Type.功能码15:
                         Image = "0x Coil(0区 线圈)";
                         _num = 0;
                         break;
-                    case 2: Image = "1x Discrete Input(1区 离散量输入)";
+                    case Fuction_Code_Type.功能码2: Image = "1x Discrete Input(1区 离散量输入)";
                         _num = 1;
                         break;
-                    case 3:
-                    case 6:
-                    case 16:
+                    case Fuction_Code_Type.功能码3:
+                    case Fuction_Code_Type.功能码6:
+                    case Fuction_Code_Type.功能码16:
                         Image = "4x Holding Register(4区 保持寄存器)";
                         _num = 4;
                         break;
-                    case 4:
+                    case Fuction_Code_Type.功能码4:
                         Image = "3x Input Register(3区 输入寄存器)";
                         _num = 3;
                         break;

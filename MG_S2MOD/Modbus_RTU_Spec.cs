@@ -33,7 +33,7 @@ namespace MG_S2MOD
             {
                 this._Serial1_Mode[0] = (byte)value;
                 //主站模式
-                if ((byte)value == 0)
+                if (value == Serial1_Mode_Type.Modbus_RTU_MasterMode主站模式)
                 {
                     modbus_RTU.ItemsEnable[5] = true;
                     modbus_RTU.ItemsEnable[6] = false;
@@ -100,12 +100,12 @@ namespace MG_S2MOD
             set
             {
                 //无校验下停止位默认为2位
-                if ((byte)value == 0)
+                if (value == Parity_Mode_Type.None无校验)
                 {
                     _stop_num = "2";
                 }
                 //有校验下停止位默认为1位
-                else if ((byte)value == 1 || (byte)value == 2)
+                else if (value == Parity_Mode_Type.Odd奇校验 || value == Parity_Mode_Type.Even偶校验)
                 {
                     _stop_num = "1";
                 }
