@@ -8,7 +8,7 @@ using static QUALETRO.Tests.GatewayTests;
 
 namespace QUALETRO.Tests
 {
-    // The rules that the grid (job 2), Modbus-RTU (job 3) and delete/rename (job 5) rest on.
+    // The rules that editing settings, Modbus-RTU slaves and commands, and delete/rename rest on.
     public class ModelTests
     {
         private readonly NodesManager nodes;
