@@ -19,12 +19,14 @@ namespace MG_S2BLL
         {
             try
             {
+                if (localSocket != null) localSocket.Close();
                 localSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 localSocket.Connect(iep);
                 localSocket.ReceiveTimeout = 40000;
             }
             catch (Exception ex)
             {
+                localSocket.Close();
                 throw ex;
             }
             return true;
@@ -170,12 +172,12 @@ namespace MG_S2BLL
                         dt_old = DateTime.Now;
                         if (available > 1000)
                         {
-                            localSocket.Receive(datas, 1000, SocketFlags.None);
-                            alldatas = alldatas.Concat(datas).ToArray();
+                            available = localSocket.Receive(datas, 1000, SocketFlags.None);
+                            alldatas = alldatas.Concat(HexStringToByte.MyByteTakeSpecial(datas, 0, available)).ToArray();
                         }
                         else
                         {
-                            localSocket.Receive(datas, localSocket.Available, SocketFlags.None);
+                            available = localSocket.Receive(datas, available, SocketFlags.None);
                             alldatas = alldatas.Concat(HexStringToByte.MyByteTakeSpecial(datas, 0, available)).ToArray();
                         }
                     }
@@ -183,6 +185,13 @@ namespace MG_S2BLL
 
                 }
                 ushort len;
+                if (alldatas.Length < 2)
+                {
+                    if (Language == "zh")
+                        throw new Exception("没有收到数据！");
+                    else
+                        throw new Exception("No data received！");
+                }
                 len= BitConverter.ToUInt16(new byte[] { alldatas[1] ,alldatas[0] },0);
                 return HexStringToByte.MyByteTakeSpecial(alldatas, 2, (len-2));
             }
@@ -211,11 +220,11 @@ namespace MG_S2BLL
             {
                 if (Language == "zh")
                 {
-                    throw new ArgumentOutOfRangeException("接收命令字符错误！");
+                    throw new ArgumentOutOfRangeException(null, "接收命令字符错误！");
                 }
                 else
                 {
-                   throw new ArgumentOutOfRangeException("The receive data error ！");
+                   throw new ArgumentOutOfRangeException(null, "The receive data error ！");
                 }
                
             }

@@ -253,12 +253,12 @@ namespace MG_S2BLL
         }
         public XmlDocument OpenFileInXml(string filePath)
         {
-            modbus_RTU.RemoveAllChildNodes();
-            dt_T645.RemoveAllChildNodes();
             try
             {
                 XmlDocument xdoc = new XmlDocument();
                 xdoc.Load(filePath);
+                modbus_RTU.RemoveAllChildNodes();
+                dt_T645.RemoveAllChildNodes();
                 return xdoc;
             }
             catch (Exception ex)

@@ -120,6 +120,10 @@ namespace QUALETRO.Tests
                     Assert.Equal(new[] { 1, 9 }, Image_Area.GetAreaList(3).Select(a => a.end));
                 }
                 File.Delete(path);
+
+                // the configuration stays in the model when the file cannot be read
+                Assert.ThrowsAny<System.Exception>(() => nodes.OpenFileInXml(path));
+                Assert.Equal(expected, nodes.GetDatas());
             }
         }
 

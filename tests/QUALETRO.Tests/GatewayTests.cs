@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using GatewayStub;
 using MG_S2BLL;
 using MG_S2MOD;
@@ -93,6 +95,51 @@ namespace QUALETRO.Tests
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Assert.Equal(new[] { 0, 4 }, Image_Area.GetAreaList(3).Select(a => a.start));
+        }
+
+        [Fact]
+        public void NoAnswerOrAnUnexpectedAnswer_IsReportedInTheExceptionsMessage()
+        {
+            NetManager net = new NetManager();
+            net.MGWServerConnect(endPoint);
+            Assert.Equal("No data received！", Assert.ThrowsAny<Exception>(() => net.GetDatas()).Message);
+            net.MGWServerDisConnect();
+
+            // a gateway that confirms the download command, then answers 01 02 instead of saved/failed
+            TcpListener fake = new TcpListener(IPAddress.Loopback, 0);
+            fake.Start();
+            Task.Run(() =>
+            {
+                using (Socket peer = fake.AcceptSocket())
+                {
+                    byte[] got = new byte[2];
+                    foreach (byte[] answer in new[] { new byte[] { 10, 10 }, new byte[] { 10, 10 }, new byte[] { 1, 2 } })
+                    {
+                        peer.Receive(got);
+                        peer.Send(answer);
+                    }
+                    peer.Receive(got);
+                }
+            });
+            net.MGWServerConnect(new IPEndPoint(IPAddress.Loopback, ((IPEndPoint)fake.LocalEndpoint).Port));
+            net.SendDatas(new byte[] { 0, 0 });
+            Assert.Equal("The receive data error ！", Assert.Throws<ArgumentOutOfRangeException>(() => net.RecvDatas()).Message);
+            net.MGWServerDisConnect();
+            fake.Stop();
+        }
+
+        [Fact]
+        public void Connect_ClosesTheSocketItReplacesAndOneThatCouldNotConnect()
+        {
+            NetManager net = new NetManager();
+            net.MGWServerConnect(endPoint);
+            Socket first = FormConfigTests.Field<Socket>(net, "localSocket");
+            net.MGWServerConnect(endPoint);
+            Assert.Throws<ObjectDisposedException>(() => first.Available);
+
+            gateway.Stop();
+            Assert.ThrowsAny<SocketException>(() => net.MGWServerConnect(endPoint));
+            Assert.Throws<ObjectDisposedException>(() => FormConfigTests.Field<Socket>(net, "localSocket").Available);
         }
     }
 }
