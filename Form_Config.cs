@@ -699,13 +699,18 @@ namespace QUALETRO
                 }
                 for(int j = 0; j < treeView_Nodes.Nodes[i].Nodes.Count; j++)
                 {
-                    if(treeView_Nodes.Nodes[i].Nodes[j].Parent.Text != null && treeView_Nodes.Nodes[i].Nodes[j].Parent.Text.Equals(hisNode.Parent.Text) && treeView_Nodes.Nodes[i].Nodes[j].Index == hisNode.Index && treeView_Nodes.Nodes[i].Nodes[j].Level == hisNode.Level)
+                    if(treeView_Nodes.Nodes[i].Nodes[j].Parent.Text != null && hisNode.Parent != null && treeView_Nodes.Nodes[i].Nodes[j].Parent.Text.Equals(hisNode.Parent.Text) && treeView_Nodes.Nodes[i].Nodes[j].Index == hisNode.Index && treeView_Nodes.Nodes[i].Nodes[j].Level == hisNode.Level)
                     {
                         treeView_Nodes.SelectedNode = treeView_Nodes.Nodes[i].Nodes[j];
                         SetToolsItemsState(treeView_Nodes.Nodes[i].Nodes[j]);
                         break;
                     }
                 }
+            }
+            if (treeView_Nodes.SelectedNode == null)//记住的节点已不在树中（如根节点改了名）时选中第一个根节点
+            {
+                treeView_Nodes.SelectedNode = treeView_Nodes.Nodes[0];
+                SetToolsItemsState(treeView_Nodes.Nodes[0]);
             }
         }
 
@@ -835,7 +840,6 @@ namespace QUALETRO
         //上传数据
         private void Up_Load_Click(object sender, EventArgs e)
         {
-            Image_Area.Initialization();
             Thread thread = new Thread(Thread_UpLoad)
             {
                 IsBackground = true
@@ -908,6 +912,7 @@ namespace QUALETRO
                 netManager.MGWServerDisConnect();
                 this.Invoke(connectState, false);
 
+                Image_Area.Initialization();
                 nodesManager.SetDatas(getData);
                 fa.ReFlashAreas();
                 if (GlobalClass.Language == "zh")
@@ -1146,7 +1151,7 @@ namespace QUALETRO
                     if (result == DialogResult.Yes)
                     {
                         另存为ToolStripMenuItem_Click(sender, e);
-                        e.Cancel = true;
+                        e.Cancel = !FileSaved;
                         return;
                     }
                     else if (result == DialogResult.Cancel)
@@ -1162,7 +1167,7 @@ namespace QUALETRO
                     if (result == DialogResult.Yes)
                     {
                         另存为ToolStripMenuItem_Click(sender, e);
-                        e.Cancel = true;
+                        e.Cancel = !FileSaved;
                         return;
                     }
                     else if (result == DialogResult.Cancel)

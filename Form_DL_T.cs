@@ -154,6 +154,7 @@ namespace QUALETRO
 
         private void button1_Click(object sender, EventArgs e)
         {
+            values_Return.Clear();
             foreach (DataGridViewRow row in dataGridView1.Rows)
             {
                 if ((bool)row.Cells[0].Value)

@@ -25,8 +25,11 @@ namespace QUALETRO.Tests
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (dialog != null && queue.Count > 0) dialog.DialogResult = queue.Dequeue();
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null || queue.Count == 0) return;
+                DialogResult answer = queue.Dequeue();
+                if (answer == DialogResult.OK && dialog.AcceptButton != null) dialog.AcceptButton.PerformClick(); // a file dialog takes its name on its own button
+                if (dialog.DialogResult == DialogResult.None) dialog.DialogResult = answer;
             };
             timer.Start();
             return timer;
@@ -57,6 +60,13 @@ namespace QUALETRO.Tests
                     Call(form, "dataGridView1_CellValidating", grid, conflict);
                 Assert.True(conflict.Cancel);
                 Assert.False(form.GetSpecialArea(interval, interval));
+
+                // OK with a ticked item that has no address is refused; fixed, the items are stored once
+                grid.Rows[3].Cells[7].Value = "";
+                using (Answer(DialogResult.OK))
+                    Call(form, "button1_Click", null, System.EventArgs.Empty);
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                grid.Rows[3].Cells[7].Value = "0x" + interval.ToString("X4");
 
                 Call(form, "button1_Click", null, System.EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -99,10 +109,14 @@ namespace QUALETRO.Tests
                 string path = Path.GetTempFileName();
                 nodes.SaveFileToXml(path);
 
+                TreeView tree = Field<TreeView>(form, "treeView_Nodes");
+                Call(form, "treeView_Nodes_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[2], MouseButtons.Left, 1, 0, 0));
                 Image_Area.Initialization();
                 Assert.True((bool)Call(form, "OpenNewFile", path));
 
-                TreeView tree = Field<TreeView>(form, "treeView_Nodes");
+                // the selected root is named otherwise in the file: the first root is selected
+                Assert.Equal("DT/T645 (COM2)", tree.Nodes[2].Text);
+                Assert.Equal(0, ((NodeIndex)Call(form, "GetTreeNodeIndex")).Nodeindex);
                 Assert.Equal(2, tree.Nodes[1].Nodes[0].Nodes.Count);
                 Assert.Equal("Meter B", tree.Nodes[2].Nodes[0].Text);
                 Assert.Equal(expected, nodes.GetDatas());
@@ -124,6 +138,27 @@ namespace QUALETRO.Tests
                 // the configuration stays in the model when the file cannot be read
                 Assert.ThrowsAny<System.Exception>(() => nodes.OpenFileInXml(path));
                 Assert.Equal(expected, nodes.GetDatas());
+            }
+        }
+
+        [Fact]
+        public void Close_WithUnsavedEdits_SavingThemClosesCancellingTheSaveDoesNot()
+        {
+            using (Form_Config form = new Form_Config())
+            {
+                typeof(Form_Config).GetProperty("FileSaved", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+                FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                using (Answer(DialogResult.Yes, DialogResult.Cancel))
+                    Call(form, "Form_Config_FormClosing", form, closing);
+                Assert.True(closing.Cancel);
+
+                closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                using (Answer(DialogResult.Yes, DialogResult.OK))
+                    Call(form, "Form_Config_FormClosing", form, closing);
+                Assert.False(closing.Cancel);
+                string saved = Field<string>(form, "filePath");
+                Assert.True(File.Exists(saved));
+                File.Delete(saved);
             }
         }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Threading.Tasks;
 using GatewayStub;
 using MG_S2BLL;
@@ -95,6 +97,39 @@ namespace QUALETRO.Tests
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Assert.Equal(new[] { 0, 4 }, Image_Area.GetAreaList(3).Select(a => a.start));
+        }
+
+        [Fact]
+        public void Upload_ThatFails_KeepsTheAddressMap()
+        {
+            using (Form_Config form = new Form_Config())
+            {
+                Configuration(FormConfigTests.Field<NodesManager>(form, "nodesManager"));
+                typeof(Form_Config).GetField("ipEndPoint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, endPoint);
+                IntPtr handle = form.Handle;
+                ToolStripProgressBar progress = FormConfigTests.Field<ToolStripProgressBar>(form, "toolStripProgressBar1");
+                bool answered = false;
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        dialog.DialogResult = DialogResult.OK;
+                        answered = true;
+                    }
+                };
+                answer.Start();
+                typeof(Form_Config).GetMethod("Up_Load_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                // the upload thread's last call on the form resets the progress bar after its message is answered
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!(answered && progress.Value == 0) && DateTime.Now < end)
+                    Application.DoEvents();
+                for (end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; )
+                    Application.DoEvents();
+                answer.Stop();
+                Assert.Equal("Failure to upload data！", FormConfigTests.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+                Assert.Equal(new[] { 9 }, Image_Area.GetAreaList(4).Select(a => a.end));
+            }
         }
 
         [Fact]
