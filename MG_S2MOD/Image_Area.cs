@@ -96,11 +96,11 @@ namespace MG_S2MOD
                 var listArea = GetArea(AreaNum);
                 if (listArea.Count != 0)
                 {
-                    int insertIndex = 0, loca;
-                    for (int i = 8191; i >= 0; i--)
+                    int insertIndex = -1, loca;//-1：上一个地址不空闲，i+1 不可分配
+                    for (int i = 8191; i >= -1; i--)
                     {
-                        loca = IsAddressUsed(listArea, i, 1);
-                        if (loca == -1)
+                        loca = i < 0 ? -1 : IsAddressUsed(listArea, i, 1);//地址0以下视为已占用
+                        if (loca == -1 && insertIndex != -1)
                         {
                             i++;
                             AreaNode target;

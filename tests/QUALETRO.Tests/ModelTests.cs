@@ -64,6 +64,12 @@ namespace QUALETRO.Tests
             Set(Index(2, 0, 0), 3, "5");
             Assert.Equal(new[] { 0x0001, 0x0010 }, Image_Area.GetAreaList(1).Select(a => a.start));
             Assert.Equal(0x0014, Image_Area.GetAreaList(1)[1].end);
+
+            // the top address 0x1FFF in use: a new command takes the first free address above the others
+            Set(Index(2, 1, 0), 5, "0x1FFF");
+            nodes.AddChildNode(Slave);
+            Assert.Equal("0x0015", Command(2).Image_Start_Add);
+            Assert.Equal(new[] { 0x0010, 0x0015, 0x1FFF }, Image_Area.GetAreaList(1).Select(a => a.start));
         }
 
         [Theory]
@@ -143,6 +149,18 @@ namespace QUALETRO.Tests
             back.SetValueBytes(bytes);
             Assert.Equal(rows, back.GetInfo().valuesList.Select(v => v.num));
             Assert.Equal(41 * 4, back.GetInfo().valuesList.Last().Value);
+        }
+
+        [Fact]
+        public void MeterTables_ShowReactiveQuantitiesInKvarAndKvarh()
+        {
+            foreach (Version_Type version in new[] { Version_Type.版本1997, Version_Type.版本2007 })
+            {
+                string[,] table = new DT_T645_Table((byte)version).GetInfo().versionTable;
+                for (int i = 0; i < table.GetLength(0); i++)
+                    if (table[i, 0].Contains("无功"))
+                        Assert.Equal(table[i, 0].Contains("电能") ? "kvarh" : "kvar", table[i, 4]);
+            }
         }
 
         [Fact]
