@@ -19,7 +19,7 @@ namespace QUALETRO.Tests
         }
 
         // Answers the modal dialogs (message boxes, file dialogs) that a call opens, in order.
-        private static Timer Answer(params DialogResult[] answers)
+        internal static Timer Answer(params DialogResult[] answers)
         {
             Queue<DialogResult> queue = new Queue<DialogResult>(answers);
             Timer timer = new Timer { Interval = 200 };
@@ -35,7 +35,7 @@ namespace QUALETRO.Tests
             return timer;
         }
 
-        private static object Call(object form, string method, params object[] args)
+        internal static object Call(object form, string method, params object[] args)
         {
             return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }

@@ -106,28 +106,20 @@ namespace QUALETRO.Tests
             {
                 Configuration(FormConfigTests.Field<NodesManager>(form, "nodesManager"));
                 typeof(Form_Config).GetField("ipEndPoint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, endPoint);
-                IntPtr handle = form.Handle;
+                IntPtr handle = form.Handle; // the upload thread calls back through the form's handle
                 ToolStripProgressBar progress = FormConfigTests.Field<ToolStripProgressBar>(form, "toolStripProgressBar1");
-                bool answered = false;
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
-                answer.Tick += (sender, e) =>
+                ToolStripStatusLabel status = FormConfigTests.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1");
+                using (FormsTests.Answer(DialogResult.OK))
                 {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                    {
-                        dialog.DialogResult = DialogResult.OK;
-                        answered = true;
-                    }
-                };
-                answer.Start();
-                typeof(Form_Config).GetMethod("Up_Load_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                // the upload thread's last call on the form resets the progress bar after its message is answered
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (!(answered && progress.Value == 0) && DateTime.Now < end)
-                    Application.DoEvents();
-                for (end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; )
-                    Application.DoEvents();
-                answer.Stop();
-                Assert.Equal("Failure to upload data！", FormConfigTests.Field<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+                    FormsTests.Call(form, "Up_Load_Click", null, EventArgs.Empty);
+                    // the upload thread's last call on the form resets the progress bar after its message is answered
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (!(status.Text == "Failure to upload data！" && progress.Value == 0) && DateTime.Now < end)
+                        Application.DoEvents();
+                    for (end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; )
+                        Application.DoEvents();
+                }
+                Assert.Equal("Failure to upload data！", status.Text);
                 Assert.Equal(new[] { 9 }, Image_Area.GetAreaList(4).Select(a => a.end));
             }
         }
