@@ -534,6 +534,7 @@ namespace QUALETRO
 
                     treeView_Nodes.Nodes.Add(n);
                 }
+                fa.ReFlashAreas();
                 return true;
             }
             catch (Exception ex)
@@ -663,7 +664,7 @@ namespace QUALETRO
                     MessageBox.Show(ex.Message);
                 }
             }
-            if (treeView_Nodes.SelectedNode.Level == 2)
+            if (treeView_Nodes.SelectedNode.Level == 2 || treeView_Nodes.SelectedNode == treeView_Nodes.Nodes[1])
                 fa.ReFlashAreas();
             FileSaved = false;
             BeginInvoke(new Action(() => { DataGridViewShowConfig(nodesManager.ShowNodes(GetTreeNodeIndex()));

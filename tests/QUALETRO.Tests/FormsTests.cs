@@ -111,8 +111,15 @@ namespace QUALETRO.Tests
 
                 TreeView tree = Field<TreeView>(form, "treeView_Nodes");
                 Call(form, "treeView_Nodes_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[2], MouseButtons.Left, 1, 0, 0));
+                Image_Area.GetSpecialArea(0, 5, 1);
+                Form_Areas map = Field<Form_Areas>(form, "fa");
+                map.ReFlashAreas();
                 Image_Area.Initialization();
                 Assert.True((bool)Call(form, "OpenNewFile", path));
+
+                // the address map lists the opened configuration's ranges and no others
+                Assert.Equal(new[] { "1x 0x0000 0x0000", "3x 0x0000 0x0001", "3x 0x0008 0x0009", "4x 0x0000 0x0009" },
+                    Field<ListView>(map, "listView_Areas").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text));
 
                 // the selected root is named otherwise in the file: the first root is selected
                 Assert.Equal("DT/T645 (COM2)", tree.Nodes[2].Text);
