@@ -20,6 +20,7 @@ namespace QUALETRO
             else
                 this.Text = "Address mapping table";
             InitColumns(listView_Areas);
+            ReFlashAreas();
         }
 
         public static Form_Areas CreateForm()

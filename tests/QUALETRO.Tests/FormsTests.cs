@@ -90,7 +90,11 @@ namespace QUALETRO.Tests
             map.Close();
             map.Dispose();
             map.ReFlashAreas();
-            Assert.NotSame(map, Form_Areas.CreateForm());
+            Form_Areas reopened = Form_Areas.CreateForm();
+            Assert.NotSame(map, reopened);
+            // a map opened afresh lists the ranges held at that moment
+            Assert.Equal(new[] { "0x 0x0000 0x0000", "4x 0x0010 0x0019" },
+                Field<ListView>(reopened, "listView_Areas").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text));
         }
 
         [Fact]
