@@ -40,6 +40,12 @@ namespace QUALETRO.Tests
             return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
+        // The address map's rows, each as "area start end".
+        internal static IEnumerable<string> MapRows(Form_Areas map)
+        {
+            return Field<ListView>(map, "listView_Areas").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text);
+        }
+
         [Theory]
         [InlineData(Data_type.双精度浮点型, 4)]
         [InlineData(Data_type.单精度浮点型, 2)]
@@ -83,9 +89,7 @@ namespace QUALETRO.Tests
             Image_Area.GetSpecialArea(4, 0x10, 10);
             Form_Areas map = Form_Areas.CreateForm();
             map.ReFlashAreas();
-            ListView list = Field<ListView>(map, "listView_Areas");
-            Assert.Equal(new[] { "0x 0x0000 0x0000", "4x 0x0010 0x0019" },
-                list.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+            Assert.Equal(new[] { "0x 0x0000 0x0000", "4x 0x0010 0x0019" }, MapRows(map));
 
             map.Close();
             map.Dispose();
@@ -93,8 +97,7 @@ namespace QUALETRO.Tests
             Form_Areas reopened = Form_Areas.CreateForm();
             Assert.NotSame(map, reopened);
             // a map opened afresh lists the ranges held at that moment
-            Assert.Equal(new[] { "0x 0x0000 0x0000", "4x 0x0010 0x0019" },
-                Field<ListView>(reopened, "listView_Areas").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text));
+            Assert.Equal(new[] { "0x 0x0000 0x0000", "4x 0x0010 0x0019" }, MapRows(reopened));
         }
 
         [Fact]
@@ -122,8 +125,7 @@ namespace QUALETRO.Tests
                 Assert.True((bool)Call(form, "OpenNewFile", path));
 
                 // the address map lists the opened configuration's ranges and no others
-                Assert.Equal(new[] { "1x 0x0000 0x0000", "3x 0x0000 0x0001", "3x 0x0008 0x0009", "4x 0x0000 0x0009" },
-                    Field<ListView>(map, "listView_Areas").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text));
+                Assert.Equal(new[] { "1x 0x0000 0x0000", "3x 0x0000 0x0001", "3x 0x0008 0x0009", "4x 0x0000 0x0009" }, MapRows(map));
 
                 // the selected root is named otherwise in the file: the first root is selected
                 Assert.Equal("DT/T645 (COM2)", tree.Nodes[2].Text);
